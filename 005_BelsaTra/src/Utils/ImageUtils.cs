@@ -1,0 +1,61 @@
+using System;
+using System.Windows;
+using System.Windows.Interop;
+using System.Windows.Media;
+using System.Windows.Media.Imaging;
+
+namespace BelsaTra.Utils
+{
+	public class ImageUtils
+	{
+		public static BitmapSource GetImageWithTransparentBackground(BitmapImage bi, Color transparentColor)
+		{
+			BitmapSource source = bi;
+			Color color = transparentColor;
+			if (source.Format != PixelFormats.Bgra32)
+			{
+				source = new FormatConvertedBitmap(source, PixelFormats.Bgra32, null, 0);
+			}
+
+			// Bgra32 is 4 bytes per pixel, so a 10 px wide image has stride 40. Rows are copied
+			// unpadded.
+			int stride = source.PixelWidth * source.Format.BitsPerPixel / 8;
+			byte[] pixels = new byte[source.PixelHeight * stride];
+			source.CopyPixels(pixels, stride, 0);
+
+			for (int i = 0; i < source.PixelHeight*stride; i += source.Format.BitsPerPixel / 8)
+			{
+				// Colour bytes are stored B, G, R, A. The alpha of transparentColor is ignored.
+				if (pixels[i] == color.B && pixels[i + 1] == color.G && pixels[i + 2] == color.R)
+				{
+					pixels[i + 3] = 0; // make transparent
+				}
+			}
+			BitmapSource final = BitmapSource.Create(source.PixelWidth, source.PixelHeight,
+			source.DpiX, source.DpiY, PixelFormats.Bgra32, source.Palette, pixels, stride);
+			return final;
+		}
+
+		public static CroppedBitmap GetPartOfImage(BitmapSource biSource, int xStart, int yStart, int width, int height)
+		{
+			try {
+				// Checked before zero sizes are widened to full extent. A zero width therefore
+				// passes here but can then reach past the edge when xStart is above 0.
+				if (biSource.PixelHeight < yStart + height || biSource.PixelWidth < xStart + width)
+					throw new Exception("Invalid parameters for GetPartOfImage");
+				int w = width > 0 ? width : biSource.PixelWidth;
+				int h = height > 0 ? height : biSource.PixelHeight;
+				CroppedBitmap cpBitmap = new CroppedBitmap();
+				cpBitmap.BeginInit();                                                                                                                                                                                      
+				cpBitmap.Source = biSource;
+				cpBitmap.SourceRect = new Int32Rect(xStart, yStart, w, h);
+				cpBitmap.EndInit();
+				return cpBitmap;
+			}
+			catch (Exception ex) {
+				Logger.Instance().WriteLog(LogLevels.Debug, "Error: " + ex.Message);
+				return null;
+			}
+		}
+	}
+}

@@ -66,7 +66,7 @@ namespace BelsaTra.SkinParser
                 // for CRLF headers.
                 headerLen += line.Length + 2;
                 
-                if (ParsingUtils.SplitLeftFromRight(line, ref paths, ref numbersStr))
+                if (ParsingUtils.SplitLeftFromRight(line, out paths, out numbersStr))
                 {
                     if (!paths.Equals("FilesNumber"))
                         throw new Exception("cmp file doesn't start with 'FilesNumber'");
@@ -82,7 +82,7 @@ namespace BelsaTra.SkinParser
                         line = reader.ReadLine();
                         headerLen += line.Length + 2;
 
-                        if (!ParsingUtils.SplitLeftFromRight(line, ref paths, ref numbersStr, '\t'))
+                        if (!ParsingUtils.SplitLeftFromRight(line, out paths, out numbersStr, '\t'))
                             throw new Exception("split error for '" + line + "'.");
 
                         // make sure 'path' is lower case

@@ -90,7 +90,7 @@ namespace BelsaTra.SkinParser
                         continue;
                     }
 
-                    if (!ParsingUtils.SplitLeftFromRight(strLine, '=', out colorName, out colorValues))
+                    if (!ParsingUtils.SplitLeftFromRight(strLine, out colorName, out colorValues, '='))
                     {
                         continue;
                     }

@@ -57,7 +57,7 @@ namespace BelsaTra.SkinParser
           continue;
   
         // parse the string
-        if (!ParsingUtils.SplitLeftFromRight(strLine, ref strLeft, ref strRight))
+        if (!ParsingUtils.SplitLeftFromRight(strLine, out strLeft, out strRight))
           continue;
   
         // add the font

@@ -124,7 +124,7 @@ namespace BelsaTra.SkinParser {
                continue;
             }
 
-            if (!ParsingUtils.SplitLeftFromRight(uncommentedLine, ref left, ref right)) {
+            if (!ParsingUtils.SplitLeftFromRight(uncommentedLine, out left, out right)) {
                Logger.Instance().WriteLog(LogLevels.logERROR, "There was a warning in section " + sectionName + ". Skipped.");
                continue;
             }

@@ -73,7 +73,7 @@ namespace BelsaTra.SkinParser {
       /// <returns>
       /// name of style of scroll bar (track)
       /// </returns>
-      public string GetScrollBarStyle(bool? bVertical)
+      public string GetScrollBarStyle(bool? bVertical = null)
       {
          // Null gives the shared name. Otherwise V or H is inserted, as in "_VScrollBar".
          if (bVertical == null) return "_ScrollBar";

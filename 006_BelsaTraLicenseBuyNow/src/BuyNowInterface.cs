@@ -249,6 +249,7 @@ namespace BelsaTra.License.BuyNow
                 WebContentDlg dlg = new WebContentDlg(content);
 
                 SetWindowParent(dlg, buyNowParams.HwndParent);
+                dlg.CheckLicense += new CheckLicenseEventHandler(OnCheckLicense);
                 dlg.RegisterLicense += new RegisterLicenseEventHandler(OnRegisterLicense);
 
                 dlg.ShowDialog();

@@ -6,7 +6,7 @@ namespace BelsaTra.License.BuyNow
 {
     class FeatureActivation
     {
-        private static string CodecActivationUrl = "http://ds2.vendor.example/codec_usage.php";
+        internal static string CodecActivationUrl = "http://ds2.vendor.example/codec_usage.php";
         public static WebProxy Proxy = null;
 
         public static bool ActivateFeature(eTormeraFeatures feature, TormeraView activeTormeraView,

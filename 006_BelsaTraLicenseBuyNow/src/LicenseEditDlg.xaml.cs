@@ -47,7 +47,7 @@ namespace BelsaTra.License.BuyNow
          actionAfterLicenseOk = ShowRegisterLicenseResult(licenseError);
 
          // success ?
-         if (licenseError == LicenseError.Ok)
+         if (licenseError == LicenseError.ValidLicense)
          {
             DialogResult = true;
             Close();
@@ -83,7 +83,7 @@ namespace BelsaTra.License.BuyNow
             productName = "Media Suite Plus";
          }
 
-         // Results not listed, including Ok, show "unknown license error" in the message box.
+         // Results not listed show "unknown license error" in the message box.
          switch (licenseError)
          {
             case LicenseError.LicenseIsTooOld:  

@@ -17,6 +17,7 @@ namespace VelraTix.Tests
     /// <summary>
     /// One class, so the tests that set BuyNowInterface's static settings run one after another.
     /// </summary>
+    [Collection("BuyNowInterface statics")]
     public class BuyNowTests
     {
         public BuyNowTests()

@@ -109,7 +109,7 @@ namespace VelraTix.Tests
         }
 
         [Fact]
-        public void StopWatchWritesItsNameAndTimeOnce()
+        public void StopWatchAndDebugOutputGoIntoTheLog()
         {
             using (var dir = new TestDir())
             {
@@ -124,8 +124,23 @@ namespace VelraTix.Tests
                     watch.Stop();
                 }
 
+                // The program sends debug output to the log; the logger's own trace of the line
+                // must not come back in.
+                logger.SetLogLevel(LogLevels.Debug);
+                var listener = new AudialsKernel.RsTraceListener();
+                Trace.Listeners.Add(listener);
+                try
+                {
+                    Trace.WriteLine("unit debug line");
+                }
+                finally
+                {
+                    Trace.Listeners.Remove(listener);
+                }
+
                 string text = ReadShared(Directory.GetFiles(dir.Path).Single());
                 Assert.Single(Regex.Matches(text, @"INF: StopWatch UnitStopWatch: \d+ ms").Cast<Match>());
+                Assert.Single(Regex.Matches(text, "DBG: unit debug line").Cast<Match>());
             }
         }
     }

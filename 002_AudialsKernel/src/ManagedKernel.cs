@@ -15,6 +15,7 @@ using System.Windows;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using IAudialsComponent = ManagedInterfaces.ITormeraComponent;
 
 namespace AudialsKernel
 {
@@ -245,7 +246,7 @@ namespace AudialsKernel
     /// Holds the id and the callback for one cover request, so each background worker gets its own
     /// copy.
     /// </summary>
-    internal class GetCoverHelper
+    internal partial class GetCoverHelper
     {
         private string id;
         private AutoTag.CoverResultDelegate resultCallback;

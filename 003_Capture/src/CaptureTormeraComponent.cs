@@ -30,6 +30,14 @@ namespace Capture
     {
     }
 
+    /// <summary>
+    /// The component is its own data model: the capture views bind to it.
+    /// </summary>
+    public virtual object getDataModel()
+    {
+      return this;
+    }
+
 
     /// <summary>
     /// Private so that Instance() is the only way to obtain the component.

@@ -8,10 +8,10 @@ using ConvertFiles;
 using Podcasts;
 using Wishlist;
 using ManagedInterfaces;
-using TormeraKernel;
+using AudialsKernel;
 using BelsaTra.Utils;
 using GlobalPlayer;
-using TormeraGUI;
+using AudialsGUI;
 
 namespace VelraTix
 {
@@ -93,7 +93,7 @@ namespace VelraTix
                                                   tormera,
                                                   globalPlayer.getSharedControlsFactory());
                         tormeraWnd.SetupThreadMonitor();
-                        tormeraKernel.InitializeTormeraWindow(tormeraWnd);
+                        tormeraKernel.InitializeAudialsWindow(tormeraWnd);
                         tormeraWnd.Loaded += tormeraKernel.OnMainWnd_Loaded;
                         // It is important that the main window receives the Closing events after the kernel.
                         // The Kernel shall be able to defer the Closing event and finish the shutdown process before the main form is destroyed.

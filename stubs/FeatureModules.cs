@@ -89,6 +89,38 @@ namespace GlobalPlayer
 {
     public interface ISharedControlsFactory { }
 
+    /// <summary>
+    /// The playback controls that the native player core keeps up to date.
+    /// </summary>
+    public class SharedControls
+    {
+        public bool ActiveControl { get; set; }
+        public int Volume { get; set; }
+        public bool StopEnabled { get; set; }
+        public bool PauseEnabled { get; set; }
+        public bool Muted { get; set; }
+        public int PositionPercent { get; private set; }
+        public void SetPositionPercent(int percent) { PositionPercent = percent; }
+    }
+
+    /// <summary>
+    /// A play list that the native player walks through its wrapper.
+    /// </summary>
+    public interface IPlayList
+    {
+        int GetItemCount();
+        int GetCurrentSelectedItem();
+        void SetCurrentItem(int item);
+        bool PlayItem(int item);
+        bool PrevTrack(bool shuffle, ref int prevItem);
+        bool NextTrack(bool shuffle, ref int nextItem);
+        bool CanPlayItem(int item);
+        bool CanPauseItem(int item);
+        int GetCurrentPlayingItem();
+    }
+
+    internal struct CWrapperPlaylist { }
+
     public class GlobalPlayerComponent : ITormeraComponent, ISharedControlsFactory
     {
         public void onLicenseChanged() { }

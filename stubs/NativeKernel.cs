@@ -17,7 +17,7 @@ public struct RSConfig { }
 public struct IUpdateDLL { }
 public struct CAudialsWpfWrapper { }
 public struct CSystemWideFlag { }
-public struct CRSModule { }
+public struct CRSModule { internal enum EModule { } }
 public struct StopWatch { }
 public struct CLanguageSupport { }
 public struct CAudialsCmdLineParser { }

@@ -45,21 +45,6 @@ namespace ManagedInterfaces
     }
 
     /// <summary>
-    /// The product views; the numbers are those of the buy-now part's TormeraView.
-    /// </summary>
-    public enum eAudialsViews
-    {
-        Undefined = -1,
-        TormeraOne = 0,
-        Tunebite,
-        Radiotracker,
-        Mediaraptor,
-        Light,
-        Moviebox,
-        TormeraStandard
-    }
-
-    /// <summary>
     /// The enabled tab buttons, read from the "Tabs" setting: a comma-separated list of the
     /// ETabButtonsSelection names without the "ETABBUTTON_" prefix, in any case. Unknown names
     /// are skipped.

@@ -82,7 +82,7 @@ namespace AudialsKernel
                 view = TormeraView.TormeraOne;
             BuyNowInterface.PreferredTormeraView = view;
             BuyNowInterface.ActiveTormeraView = view;
-            this.currentAudialsView = (eAudialsViews)(int)view;
+            this.currentAudialsView = view;
 
             this.m_pBuyNowCallbacks = NativeKernel.New<IBuyNowCallbacks>();
             this.buyNowWrapper = new BuyNowWrapper(this.m_pBuyNowCallbacks);

@@ -16,6 +16,7 @@ using System.Windows.Threading;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using IAudialsComponent = ManagedInterfaces.ITormeraComponent;
+using eAudialsViews = BelsaTra.License.BuyNow.TormeraView;
 
 namespace AudialsKernel
 {

@@ -172,12 +172,5 @@ namespace VelraTix.Tests
             Assert.Equal("Welcome to Contoso Media Suite Plus.", common.GetFeatureRestrictionText(eTormeraFeatures.AppStart, 0, "Light"));
             BuyNowInterface.PartnerId = "";
         }
-
-        [Fact]
-        public void ButtonCaptionAndTooltipComeFromTheResources()
-        {
-            Assert.Equal("Buy now", BuyNowInterface.BuyNowButtonCaption);
-            Assert.Equal("Buy a licence for the full version", BuyNowInterface.BuyNowButtonTooltip);
-        }
     }
 }

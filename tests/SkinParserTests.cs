@@ -18,6 +18,7 @@ namespace VelraTix.Tests
                     "[Button] ; the play button\n" +
                     "; a comment line\n" +
                     "// another one\n" +
+                    "/\n" +
                     "Caption = Play ; trailing comment\n" +
                     "size=10,20\n" +
                     "size=30,40\n" +

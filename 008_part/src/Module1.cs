@@ -643,13 +643,12 @@ internal partial class Module1 {
             return;
         }
         // The control previously held at offset 124 is told to deactivate before its slot is
-        // cleared. The new control goes to offset 128, not 124, so the two slots are never equal
-        // after this call.
+        // cleared and given to the new control.
         if (*(int*)((nint)p + 124) != 0) {
             up(*(CGlobalPlayerPlayerControl**)((nint)p + 124), false);
         }
         *(int*)((nint)p + 124) = 0;
-        *(CGlobalPlayerPlayerControl**)((nint)p + 128) = pNewActiveControl;
+        *(CGlobalPlayerPlayerControl**)((nint)p + 124) = pNewActiveControl;
         // The byte at 192 marks that a managed SharedControls owns activation through the handle
         // at 188. That object is switched off and the mark cleared, so native and managed
         // activation never both stay set. The handle's target is left in place.

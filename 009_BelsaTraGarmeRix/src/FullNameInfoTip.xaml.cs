@@ -36,7 +36,7 @@ namespace BelsaTra.GarmeRix
 				object[] tmpParams = { 0, 0, 0, 0, 0 };
 				mi.Invoke(tbx, tmpParams);
 				int numberOfVisibleLines = (int)tmpParams[4];
-				if (!string.IsNullOrEmpty(tbx.Text) && numberOfVisibleLines > 0) AdjustHeightAndPosition();
+				if (!string.IsNullOrEmpty(tbx.Text) && numberOfVisibleLines > 0) { Visibility = Visibility.Visible; AdjustHeightAndPosition(); }
 				else Visibility = Visibility.Collapsed;
 			}
 			else
@@ -49,7 +49,7 @@ namespace BelsaTra.GarmeRix
 
 		private void AdjustHeightAndPosition()
 		{
-			if (ResizeMode == ResizeModeInfoTip.ResizeToParent) VerticalOffset -= 1;		// move a tooltip top on 1 px
+			if (ResizeMode == ResizeModeInfoTip.ResizeToParent) VerticalOffset = -1;		// move a tooltip top on 1 px
 			else if (ResizeMode == ResizeModeInfoTip.ResizeToDataTemplate)
 			{
 				Control hc = GetHeaderedControl();
@@ -59,7 +59,7 @@ namespace BelsaTra.GarmeRix
 					Height = hcRealHeight;			// to avoid flickering of tooltips - pre-set desired height
 					Point originPoint = PlacementTarget.TranslatePoint(new Point(0, 0), hc);	// get coordinates of the placement target relative to control to which tooltip is being attached
 																								
-					VerticalOffset -= originPoint.Y;									// set correct vertical position for a tooltip using difference between coordinates of tooltip's placement target and  Data Template
+					VerticalOffset = -originPoint.Y;									// set correct vertical position for a tooltip using difference between coordinates of tooltip's placement target and  Data Template
 
 					// align tooltip content to center-left of the tooltip if the tooltip height is bigger than its content
 					var fe = this.Content as FrameworkElement;
@@ -69,7 +69,7 @@ namespace BelsaTra.GarmeRix
 				}
 				
 			}
-			HorizontalOffset -= 1;											// move a tooltip left on 1 px
+			HorizontalOffset = -1;											// move a tooltip left on 1 px
 			BindFontToTooltip();
 		}
 

@@ -170,6 +170,7 @@ namespace BelsaTra.GarmeRix
 			RSProgressBar pb = (RSProgressBar)d;
 			if (e.NewValue == null || ((Dictionary<int, BitmapSource>)e.NewValue).Count == 0) return;
 			d.CoerceValue(RSProgressBar.StateProperty);
+			OnProgressPropertyChanged(pb);
 		}
 
 		private static void OnProgressPropertyChanged(RSProgressBar pb)

@@ -20,9 +20,10 @@ namespace BelsaTra.SkinParser
         {
             this.m_mapColorDefs = new Dictionary<string, Color>();
 
-            foreach (string path in listPaths)
+            // Parsed from the last path back, so that a definition in a later path wins.
+            for (int i = listPaths.Count - 1; i >= 0; i--)
             {
-                ParseColorsFile(path);
+                ParseColorsFile(listPaths[i]);
             }
 
             m_sdfStyles = new CSdf();
@@ -106,10 +107,9 @@ namespace BelsaTra.SkinParser
                     }
 
                     List<int> nums = ParsingUtils.GetNumbers(colorValues, ',');
-                    // Exactly three comma-separated components are required, for red, green and
-                    // blue. Convert.ToByte throws on values outside 0–255, and that exception is
-                    // not caught here, so it propagates out of the constructor.
-                    if (nums == null || nums.Count != 0x03)
+                    // Exactly three comma-separated components from 0 to 255 are required, for red,
+                    // green and blue.
+                    if (nums == null || nums.Count != 0x03 || nums.Exists(n => n < 0 || n > 0xFF))
                     {
                         Logger.Instance().WriteLog(LogLevels.logDEBUG, "The color components for " + colorName + " are not correct");
                         continue;

@@ -438,7 +438,7 @@ namespace BelsaTra.SkinParser
                     sb.Replace("<!--@START_FONT-->", "");
                     sb.Replace("<!--@END_FONT-->", "");
                     sb.Replace("@FONT_FAMILY", fontFamily);
-                    sb.Replace("@FONT_SIZE", fontSize.ToString());
+                    sb.Replace("@FONT_SIZE", fontSize.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     // ToString on a non-null nullable gives the underlying value's text, such as
                     // "Bold".
                     sb.Replace("@FONT_WEIGHT", fontWeight.ToString());
@@ -810,7 +810,7 @@ namespace BelsaTra.SkinParser
                 else
                 {
                     sb.Replace("@BUTTON_FONT_FAMILY", btFontFamily);
-                    sb.Replace("@BUTTON_FONT_SIZE", btFontSize.ToString());
+                    sb.Replace("@BUTTON_FONT_SIZE", btFontSize.ToString(System.Globalization.CultureInfo.InvariantCulture));
                     sb.Replace("@BUTTON_FONT_WEIGHT", btFontWeight.Value.ToString());
                     sb.Replace("@BUTTON_FONT_STYLE", btFontStyle.Value.ToString());
                 }

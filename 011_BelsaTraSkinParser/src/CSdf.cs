@@ -28,8 +28,9 @@ namespace BelsaTra.SkinParser {
 
       private bool ParseSdfTdf(string strPath, bool bTdf)
       {
+         System.IO.TextReader reader = null;
          try {
-            System.IO.TextReader reader = new System.IO.StreamReader(strPath);
+            reader = new System.IO.StreamReader(strPath);
             List<string> linesOfCurSection = new List<string>();
             string line;
             string sectionName = null;
@@ -46,7 +47,7 @@ namespace BelsaTra.SkinParser {
 
                // Blank lines and lines starting with ';' or '//' are skipped before section
                // detection.
-               if (line == string.Empty || line[0] == ';' || (line[0] == '/' && line[1] == '/')) {
+               if (line == string.Empty || line[0] == ';' || (line[0] == '/' && line.Length > 1 && line[1] == '/')) {
                   continue;
                }
 
@@ -71,6 +72,9 @@ namespace BelsaTra.SkinParser {
             reader.Close();
          }
          catch (Exception e) {
+            if (reader != null) {
+               reader.Close();
+            }
             Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
             return false;
          }

@@ -151,9 +151,10 @@ namespace BelsaTra.SkinParser
         private bool GetBytesFromFile(string path, out byte[] bytes, out long size)
         {
             // open the file, read content
+            FileStream src = null;
             try
             {
-                FileStream src = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read);
+                src = File.Open(path, FileMode.Open, FileAccess.Read, FileShare.Read);
                 long len = src.Length;
                 byte[] buffer = new byte[len];
                 src.Read(buffer, 0, Convert.ToInt32(len));
@@ -165,6 +166,8 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
+                if (src != null)
+                    src.Close();
                 Logger.Instance().WriteLog(LogLevels.l7_CriticalError, e.Message);
                 bytes = null;
                 size = 0;

@@ -54,9 +54,9 @@ namespace BelsaTra.SkinParser
                 else
                 {
                     xyPosition.x = -xyPosition.x;
-                    // This depends on Width having been set beforehand; with an unset (NaN) Width
-                    // the margin becomes NaN, so SetSize must run before this method.
-                    xyPosition.x = xyPosition.x - control.Width;
+                    // An unset (NaN) Width counts as no extent, so the right margin is the whole
+                    // distance.
+                    xyPosition.x = xyPosition.x - (double.IsNaN(control.Width) ? 0 : control.Width);
                     control.HorizontalAlignment = HorizontalAlignment.Right;
                     xyRightBottom.x = xyPosition.x;
                 }
@@ -69,7 +69,7 @@ namespace BelsaTra.SkinParser
                 else
                 {
                     xyPosition.y = -xyPosition.y;
-                    xyPosition.y = xyPosition.y - control.Height;
+                    xyPosition.y = xyPosition.y - (double.IsNaN(control.Height) ? 0 : control.Height);
                     control.VerticalAlignment = VerticalAlignment.Bottom;
                     xyRightBottom.y = xyPosition.y;
                 }

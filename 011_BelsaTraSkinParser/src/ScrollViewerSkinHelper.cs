@@ -124,6 +124,8 @@ namespace BelsaTra.SkinParser
         return false;
       // The up image is required; the hover and pressed images fall back to it further below.
       bmUpRaw = m_skin.GetSkinResources().GetImage(CFileLocator.MakeFileLocator(m_cmpName, filename));
+      if (bmUpRaw == null)
+        return false;
 
       // get cx1 - the width of one of the arrows
       cx = m_mb.GetInt("horz_sb_arrows_width");
@@ -287,6 +289,8 @@ namespace BelsaTra.SkinParser
       if (filename == null)
         return false;
       bmUpRaw = m_skin.GetSkinResources().GetImage(CFileLocator.MakeFileLocator(m_cmpName, filename));
+      if (bmUpRaw == null)
+        return false;
 
       // get cy1 - the height of one of the arrows
       cy = m_mb.GetInt("vert_sb_arrows_height");

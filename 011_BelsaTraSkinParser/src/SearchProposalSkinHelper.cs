@@ -20,8 +20,11 @@ namespace BelsaTra.SkinParser
         {
             bool bRes = true;
 
-            // Unlike the other helpers, m_mb is not checked for null here, so a failed section
-            // lookup throws instead of returning false.
+            // A failed section lookup leaves no meaning builder.
+            if (this.m_mb == null)
+            {
+                return false;
+            }
             if (this.m_mb.IsNotUsed())
             {
                 this.searchProposal.Visibility = Visibility.Hidden;

@@ -39,12 +39,11 @@ namespace BelsaTra.Utils
 		public static CroppedBitmap GetPartOfImage(BitmapSource biSource, int xStart, int yStart, int width, int height)
 		{
 			try {
-				// Checked before zero sizes are widened to full extent. A zero width therefore
-				// passes here but can then reach past the edge when xStart is above 0.
+				// A zero width or height takes the rest of the image from the start offset.
 				if (biSource.PixelHeight < yStart + height || biSource.PixelWidth < xStart + width)
 					throw new Exception("Invalid parameters for GetPartOfImage");
-				int w = width > 0 ? width : biSource.PixelWidth;
-				int h = height > 0 ? height : biSource.PixelHeight;
+				int w = width > 0 ? width : biSource.PixelWidth - xStart;
+				int h = height > 0 ? height : biSource.PixelHeight - yStart;
 				CroppedBitmap cpBitmap = new CroppedBitmap();
 				cpBitmap.BeginInit();                                                                                                                                                                                      
 				cpBitmap.Source = biSource;

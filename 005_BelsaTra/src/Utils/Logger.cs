@@ -38,8 +38,7 @@ namespace BelsaTra.Utils {
 		}
 
 		/// <summary>
-		/// The null check is not under the lock, so two threads making the first call together can
-		/// each build a Logger.
+		/// The one Logger is built with the class, so threads making the first call together share it.
 		/// </summary>
 		public static Logger Instance() {
 			if (me == null)
@@ -91,8 +90,8 @@ namespace BelsaTra.Utils {
 		}
 
 		/// <summary>
-		/// Opens the file lazily on the first write that passes the level filter. If it throws,
-		/// m_bInited stays false and the next write tries again.
+		/// Opens the file lazily on the first write that passes the level filter. If opening throws,
+		/// m_bInited stays false and the next write tries again; a failed cleanup keeps the file.
 		/// </summary>
 		void init() {
 			if (m_bInited)
@@ -112,8 +111,8 @@ namespace BelsaTra.Utils {
 				m_strLogDir = Path.GetDirectoryName(Path.GetFullPath(strFile));
 				m_file = new StreamWriter(strFile, true,Encoding.Unicode);
 				m_lastDate = now.Day;
-				ClearupFolder();
 				m_bInited = true;
+				ClearupFolder();
 			}
 			catch (Exception ex) {
 				Trace.WriteLine("!!!!!!!!!!!!! Logger error: " + ex.Message);
@@ -280,7 +279,7 @@ namespace BelsaTra.Utils {
 			}
 		}
 
-	private static Logger		me;
+	private static Logger		me = new Logger();
 	private	bool				m_bInited;
 	private LogLevels			m_logLevel;
 	private string				m_strTracePrefix;

@@ -58,6 +58,8 @@ namespace BelsaTra.Utils
 				if (m_thread == null)
 				{
 					// Start is allowed only once until Stop. A second call only logs an error.
+					// A stop left over from an earlier Stop must not end the new worker at once.
+					m_stopEvent.Reset();
 					m_thread = new Thread(Run);
 					m_thread.Start();
 				}

@@ -643,11 +643,10 @@ internal partial class Module1 {
             return;
         }
         // The control previously held at offset 124 is told to deactivate before its slot is
-        // cleared and given to the new control.
+        // given to the new control.
         if (*(int*)((nint)p + 124) != 0) {
             up(*(CGlobalPlayerPlayerControl**)((nint)p + 124), false);
         }
-        *(int*)((nint)p + 124) = 0;
         *(CGlobalPlayerPlayerControl**)((nint)p + 124) = pNewActiveControl;
         // The byte at 192 marks that a managed SharedControls owns activation through the handle
         // at 188. That object is switched off and the mark cleared, so native and managed

@@ -41,9 +41,6 @@ namespace BelsaTra.Utils {
 		/// The one Logger is built with the class, so threads making the first call together share it.
 		/// </summary>
 		public static Logger Instance() {
-			if (me == null)
-				me = new Logger();
-
 			return me;
 		}
 

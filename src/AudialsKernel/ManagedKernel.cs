@@ -15,8 +15,6 @@ using System.Windows;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
-using IAudialsComponent = ManagedInterfaces.ITormeraComponent;
-using eAudialsViews = BelsaTra.License.BuyNow.TormeraView;
 
 namespace AudialsKernel
 {
@@ -31,8 +29,8 @@ namespace AudialsKernel
         private unsafe RSConfig* m_pRSConfig;
         private unsafe CAudialsManager* m_pUnmanagedKernel;
         private unsafe AudialsManagerImpl* m_pAudialsManagerImpl;
-        private eAudialsViews currentAudialsView;
-        private List<IAudialsComponent> audialsComponentsList;
+        private TormeraView currentAudialsView;
+        private List<ITormeraComponent> audialsComponentsList;
         private List<TabTypes> audialsMainTabs;
         private MainWnd audialsWpfWindow;
         private bool showUpdateButton;
@@ -62,8 +60,7 @@ namespace AudialsKernel
 
         public List<TabTypes> GetVisibleTabTypes()
         {
-            List<TabTypes> result = this.audialsMainTabs;
-            return result;
+            return this.audialsMainTabs;
         }
 
         public unsafe void InitializeAudialsWindow(MainWnd audialsWnd)
@@ -139,10 +136,8 @@ namespace AudialsKernel
         /// </summary>
         public virtual void GetCoverAsynchronously(string amazonID, AutoTag.CoverResultDelegate deleg)
         {
-            GetCoverHelper getCoverHelper = null;
-            BackgroundWorker backgroundWorker = null;
-            getCoverHelper = new GetCoverHelper(amazonID, deleg);
-            backgroundWorker = new BackgroundWorker();
+            GetCoverHelper getCoverHelper = new GetCoverHelper(amazonID, deleg);
+            BackgroundWorker backgroundWorker = new BackgroundWorker();
             // The helper owns the id and the callback. The worker only drives it, and no
             // completion handler is attached here.
             backgroundWorker.DoWork += new DoWorkEventHandler(getCoverHelper.DoWorkOnThread);
@@ -153,32 +148,27 @@ namespace AudialsKernel
 
         public unsafe IPPQCountersStatus GetPPQCountersDataModel()
         {
-            IPPQCountersStatus result = this.ppqComponent.getCountersDataModel();
-            return result;
+            return this.ppqComponent.getCountersDataModel();
         }
 
         public IWpfGuiEventsHandler GetGuiEventsHandler()
         {
-            IWpfGuiEventsHandler result = this.guiEventsHandler;
-            return result;
+            return this.guiEventsHandler;
         }
 
         public virtual unsafe CAudialsManager* GetUnmanagedKernel()
         {
-            CAudialsManager* result = this.m_pUnmanagedKernel;
-            return result;
+            return this.m_pUnmanagedKernel;
         }
 
         public virtual unsafe AudialsManagerImpl* GetAudialsManager()
         {
-            AudialsManagerImpl* result = this.m_pAudialsManagerImpl;
-            return result;
+            return this.m_pAudialsManagerImpl;
         }
 
         public virtual MainWnd AudialsWnd()
         {
-            MainWnd result = this.audialsWpfWindow;
-            return result;
+            return this.audialsWpfWindow;
         }
 
         /// <summary>
@@ -208,8 +198,8 @@ namespace AudialsKernel
         /// </summary>
         public virtual void onLicenseChanged()
         {
-            IAudialsComponent component = null;
-            List<IAudialsComponent>.Enumerator enumerator = this.audialsComponentsList.GetEnumerator();
+            ITormeraComponent component = null;
+            List<ITormeraComponent>.Enumerator enumerator = this.audialsComponentsList.GetEnumerator();
             while (enumerator.MoveNext())
             {
                 component = enumerator.Current;

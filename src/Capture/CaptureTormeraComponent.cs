@@ -19,8 +19,7 @@ namespace Capture
 	  }
       
       // Returns the one component instance.
-      CaptureTormeraComponent temp = theComponent;
-      return temp;
+      return theComponent;
     }
 
     /// <summary>

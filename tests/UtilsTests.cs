@@ -61,7 +61,7 @@ namespace VelraTix.Tests
                 Assert.Empty(Directory.GetFiles(dir.Path));
 
                 logger.SetLogLevel(40);
-                logger.WriteLog(LogLevels.DL_DEBUG, "written");
+                logger.WriteLog(LogLevels.Debug, "written");
                 Assert.Single(Directory.GetFiles(dir.Path));
             }
         }

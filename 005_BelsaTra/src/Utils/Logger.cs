@@ -16,8 +16,8 @@ namespace BelsaTra.Utils {
 		// Older names of the same levels, still used by callers.
 		logERROR = Error, logSERIOUS = Error, l7_CriticalError = Error, l8_FatalError = Error,
 		logWARNING = Warning, logWARN = Warning,
-		logINFO = Info, DL_INFO = Info,
-		logDEBUG = Debug, DL_DEBUG = Debug
+		logINFO = Info,
+		logDEBUG = Debug
 	}
 
 	/// <summary>

@@ -116,7 +116,7 @@ namespace VelraTix
                         // instead of Application.Run.
                         tormeraWnd.ShowDialog();
 
-                        Logger.Instance().WriteLog(LogLevels.DL_INFO, "Main: ShowDialog() loop exited");
+                        Logger.Instance().WriteLog(LogLevels.Info, "Main: ShowDialog() loop exited");
                     }
                 }
 
@@ -218,7 +218,7 @@ namespace VelraTix
         /// </summary>
         private void LinkWpfToBusinessLogic(MainWnd tormeraWnd)
         {
-            Logger.Instance().WriteLog(LogLevels.DL_DEBUG, "LinkWpfToBusinessLogic start.");
+            Logger.Instance().WriteLog(LogLevels.Debug, "LinkWpfToBusinessLogic start.");
             using (new StopWatchNET("LinkWpfToBusinessLogic"))
             {
                 if(null != componentPodcasts)
@@ -268,7 +268,7 @@ namespace VelraTix
                 // Set last, after every data model and business logic is attached to the window.
                 MODlgWrapper.theTabSelector = new MainTabSelector(tormeraWnd);
             }
-            Logger.Instance().WriteLog(LogLevels.DL_DEBUG, "LinkWpfToBusinessLogic end.");
+            Logger.Instance().WriteLog(LogLevels.Debug, "LinkWpfToBusinessLogic end.");
         }
 
 

@@ -142,7 +142,7 @@ namespace BelsaTra.Utils {
 					Trace.WriteLine(strTime + m_strExtraMarker + text);
 
 					// Decide if to write to file
-					if ((int)m_logLevel < (int)level)
+					if (m_logLevel < level)
 						return;
 
 					// Should we split ?
@@ -243,12 +243,12 @@ namespace BelsaTra.Utils {
 		public void SetLogLevel(int logLevel) {
 			LogLevels ll;
 			switch (logLevel)	{
-				case 60:		ll = LogLevels.Verbose;		break;
-				case 50:		ll = LogLevels.Detail;		break;
-				case 40:		ll = LogLevels.Debug;		break;
-				case 30:		ll = LogLevels.Info;		break;
-				case 20:		ll = LogLevels.Warning;		break;
-				case 10:		ll = LogLevels.Error;		break;
+				case (int)LogLevels.Verbose:		ll = LogLevels.Verbose;		break;
+				case (int)LogLevels.Detail:		ll = LogLevels.Detail;		break;
+				case (int)LogLevels.Debug:		ll = LogLevels.Debug;		break;
+				case (int)LogLevels.Info:		ll = LogLevels.Info;		break;
+				case (int)LogLevels.Warning:		ll = LogLevels.Warning;		break;
+				case (int)LogLevels.Error:		ll = LogLevels.Error;		break;
 				default:		ll = LogLevels.None;		break;
 			}
 			lock (m_objLock) {

@@ -11,7 +11,6 @@ namespace BelsaTra.Utils
 		public static BitmapSource GetImageWithTransparentBackground(BitmapImage bi, Color transparentColor)
 		{
 			BitmapSource source = bi;
-			Color color = transparentColor;
 			if (source.Format != PixelFormats.Bgra32)
 			{
 				source = new FormatConvertedBitmap(source, PixelFormats.Bgra32, null, 0);
@@ -26,14 +25,13 @@ namespace BelsaTra.Utils
 			for (int i = 0; i < source.PixelHeight*stride; i += source.Format.BitsPerPixel / 8)
 			{
 				// Colour bytes are stored B, G, R, A. The alpha of transparentColor is ignored.
-				if (pixels[i] == color.B && pixels[i + 1] == color.G && pixels[i + 2] == color.R)
+				if (pixels[i] == transparentColor.B && pixels[i + 1] == transparentColor.G && pixels[i + 2] == transparentColor.R)
 				{
 					pixels[i + 3] = 0; // make transparent
 				}
 			}
-			BitmapSource final = BitmapSource.Create(source.PixelWidth, source.PixelHeight,
+			return BitmapSource.Create(source.PixelWidth, source.PixelHeight,
 			source.DpiX, source.DpiY, PixelFormats.Bgra32, source.Palette, pixels, stride);
-			return final;
 		}
 
 		public static CroppedBitmap GetPartOfImage(BitmapSource biSource, int xStart, int yStart, int width, int height)

@@ -1,5 +1,5 @@
 // Stand-in for the functions and globals of the program's native half (MFC, the C++ runtime and the
-// program's own C++ code) that the bodies in 007_part and 008_part call, and NativeRef.cs copies
+// program's own C++ code) that the bodies in src/Module1.*.cs call, and NativeRef.cs copies
 // and releases through, but that neither half declares. Declared as the halves declare the others:
 // unmanaged externs of the native module, and plain statics for its globals. Nothing calls them in
 // this build.

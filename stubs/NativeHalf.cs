@@ -1,8 +1,8 @@
 // Stand-in for the program's native half (MFC, ATL, the C++ runtime, boost and the program's own
-// C++ classes) as the managed view of it in 007_part and 008_part (class Module1) sees it: every
+// C++ classes) as the managed view of it in src/Module1.*.cs (class Module1) sees it: every
 // native type is held only by pointer there, so each is an opaque declaration; the few enums the
-// code names get the members it uses. Types the start issue declared (stubs/NativeKernel.cs) are
-// not repeated here.
+// code names get the members it uses. Types declared in stubs/NativeKernel.cs are not repeated
+// here.
 internal struct AFX_MAINTAIN_STATE2 { } internal struct AFX_MODULE_STATE { }
 internal struct AFX_MSGMAP { } internal struct CACCoreCutManager { } internal struct CArchive { }
 internal struct CAutoRipQualityFilterManager { } internal struct CAutoTaggingItemsManager { }

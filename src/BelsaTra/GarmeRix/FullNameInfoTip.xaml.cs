@@ -96,8 +96,7 @@ namespace BelsaTra.GarmeRix
 
 		private BindingBase GetControlBinding(DependencyProperty property, FrameworkElement control)
 		{
-			Binding b = new Binding(property.Name) { Mode = BindingMode.OneWay, Source = control };
-			return b;
+			return new Binding(property.Name) { Mode = BindingMode.OneWay, Source = control };
 		}
 
 

@@ -37,7 +37,7 @@ namespace VelraTix.Tests
                 logger.SetLogLevel("WARNING");
                 logger.SetExtraMarker("[marker]");
                 logger.WriteLog(LogLevels.Info, "hidden info");
-                logger.WriteLog(LogLevels.logSERIOUS, "shown error");
+                logger.WriteLog(LogLevels.Error, "shown error");
 
                 string file = Directory.GetFiles(dir.Path).Single();
                 Assert.Matches(new Regex(@"app_\d{8}_\d{6}_" + Process.GetCurrentProcess().Id.ToString("X4") + @"\.txt$"), file);

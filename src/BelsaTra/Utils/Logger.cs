@@ -12,12 +12,7 @@ namespace BelsaTra.Utils {
 		Info = 30,
 		Debug = 40,
 		Detail = 50,
-		Verbose = 60,
-		// Older names of the same levels, still used by callers.
-		logERROR = Error, logSERIOUS = Error, l7_CriticalError = Error, l8_FatalError = Error,
-		logWARNING = Warning, logWARN = Warning,
-		logINFO = Info,
-		logDEBUG = Debug
+		Verbose = 60
 	}
 
 	/// <summary>

@@ -137,7 +137,7 @@ namespace BelsaTra.SkinParser
       }
       catch (Exception e)
       {
-        Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+        Logger.Instance().WriteLog(LogLevels.Error, e.Message);
       }
     }
 

@@ -42,7 +42,7 @@ namespace BelsaTra.SkinParser
                 {
                     String errorString = "The *.s3 folder was not found!";
 
-                    Logger.Instance().WriteLog(LogLevels.l7_CriticalError, errorString);
+                    Logger.Instance().WriteLog(LogLevels.Error, errorString);
                     MessageBox.Show(errorString, "WPF");
                 }
 
@@ -259,7 +259,7 @@ namespace BelsaTra.SkinParser
             catch (Exception e)
             {
                 String s = "Failed getting the list of Bitmaps " + section + ". Error: " + e.Message;
-                Logger.Instance().WriteLog(LogLevels.l7_CriticalError, s);
+                Logger.Instance().WriteLog(LogLevels.Error, s);
                 MessageBox.Show(s, "WPF");
 
                 return null;
@@ -309,7 +309,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.l8_FatalError, "Error in GetSkinImage (" + sdf + "," + key + "):" + e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, "Error in GetSkinImage (" + sdf + "," + key + "):" + e.Message);
                 return null;
             }
         }
@@ -328,7 +328,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.l8_FatalError, "Error in ApplyBackgroundImage (" + sdf + "," + key + "):" + e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, "Error in ApplyBackgroundImage (" + sdf + "," + key + "):" + e.Message);
                 return false;
             }
         }

@@ -56,7 +56,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
             
@@ -97,7 +97,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }
@@ -150,7 +150,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }
@@ -189,7 +189,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }
@@ -293,7 +293,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }
@@ -331,7 +331,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }
@@ -375,7 +375,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }
@@ -458,7 +458,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }
@@ -564,7 +564,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }
@@ -655,7 +655,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }
@@ -705,7 +705,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                                  Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                                  Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                                       return false;
             }
         }
@@ -767,7 +767,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }
@@ -845,7 +845,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 return false;
             }
         }

@@ -45,7 +45,7 @@ namespace BelsaTra.SkinParser
                 // null for every key.
                 m_cmpFile = null;
                 string errTxt = "Error opening file " + filePath +". See system message: \n" + ex.Message;
-                Logger.Instance().WriteLog(LogLevels.l7_CriticalError, errTxt);
+                Logger.Instance().WriteLog(LogLevels.Error, errTxt);
                 MessageBox.Show(errTxt, "WPF");
             }
         }
@@ -109,7 +109,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception ex)
             {                
-                Logger.Instance().WriteLog(LogLevels.l7_CriticalError, "Error parsing CMP header for " + m_strFilePath + ". Error was: " + ex.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, "Error parsing CMP header for " + m_strFilePath + ". Error was: " + ex.Message);
                 if (reader != null)
                     reader.Close();
 
@@ -136,7 +136,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception ex)
             {
-                Logger.Instance().WriteLog(LogLevels.l7_CriticalError, "Error in CMP file " + m_strFilePath + ". The error was: " + ex.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, "Error in CMP file " + m_strFilePath + ". The error was: " + ex.Message);
                 return null;
             }
         }

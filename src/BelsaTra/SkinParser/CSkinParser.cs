@@ -38,7 +38,7 @@ namespace BelsaTra.SkinParser
             CSdf o_sdf = new CSdf();
             if( !o_sdf.SetSdf(sdfPath) )
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, "Parsing failed for sdf: " + sdfPath);
+                Logger.Instance().WriteLog(LogLevels.Error, "Parsing failed for sdf: " + sdfPath);
                 return false;
             }
             m_mapSDF.Add(sdfID, o_sdf);
@@ -76,7 +76,7 @@ namespace BelsaTra.SkinParser
         {
             if( tdfFullPath == null )
             {
-                Logger.Instance().WriteLog( LogLevels.logERROR, "No " + sdfID + "TDF Found" );
+                Logger.Instance().WriteLog( LogLevels.Error, "No " + sdfID + "TDF Found" );
                 return false;
             }
 
@@ -109,7 +109,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception ex)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, ex.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, ex.Message);
             }
             return null;
         }
@@ -131,10 +131,10 @@ namespace BelsaTra.SkinParser
                     if (file.ToLower().EndsWith(".sdf"))
                     {
                         string sdfID = Path.GetFileNameWithoutExtension(file).ToLower();
-                        Logger.Instance().WriteLog(LogLevels.logINFO, "+++ SDF '"+sdfID+"'");
+                        Logger.Instance().WriteLog(LogLevels.Info, "+++ SDF '"+sdfID+"'");
 
                         bool bParsed = AddSDF(sdfID, file);
-                        Logger.Instance().WriteLog(LogLevels.logINFO, "--- SDF '" + sdfID + "' " + (bParsed?"succesfully":"NOT") + " parsed.");
+                        Logger.Instance().WriteLog(LogLevels.Info, "--- SDF '" + sdfID + "' " + (bParsed?"succesfully":"NOT") + " parsed.");
                     }
                 }
 
@@ -146,7 +146,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception ex)
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, ex.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, ex.Message);
             }
         }
 
@@ -159,9 +159,9 @@ namespace BelsaTra.SkinParser
             foreach( var kvp in m_mapSDF )
             {
                 string sdfID = kvp.Key;
-                Logger.Instance().WriteLog( LogLevels.logINFO, "+++ TDF "+sdfID );
+                Logger.Instance().WriteLog( LogLevels.Info, "+++ TDF "+sdfID );
                 bool bParsed = AddTDF(sdfID, MakeTDFPath(tdfDir, sdfID, lang), lang);
-                Logger.Instance().WriteLog( LogLevels.logINFO, "--- TDF "+sdfID+ (bParsed?" succesfully":" not")+" parsed" );
+                Logger.Instance().WriteLog( LogLevels.Info, "--- TDF "+sdfID+ (bParsed?" succesfully":" not")+" parsed" );
             }
         }
     }

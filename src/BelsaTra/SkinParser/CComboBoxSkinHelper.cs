@@ -195,7 +195,7 @@ namespace BelsaTra.SkinParser
             catch (Exception e)
             {
                 string strErrMsg = "Failed skinning the ListBox " + m_sectionName + ". Error: " + e.Message;
-                Logger.Instance().WriteLog(LogLevels.logERROR, strErrMsg);
+                Logger.Instance().WriteLog(LogLevels.Error, strErrMsg);
                 MessageBox.Show(strErrMsg, "WPF");
                 return false;
             }

@@ -47,7 +47,7 @@ namespace BelsaTra.SkinParser {
          List<int> numbers = ParsingUtils.GetNumbers(str, ',');
          // Values beyond the first two are ignored, so "10,20,30" gives (10,20).
          if (numbers == null || numbers.Count < 2) {
-            Logger.Instance().WriteLog(LogLevels.logERROR, "Error parsing '" + key + "=" + str + ". Expected 2 numbers.");
+            Logger.Instance().WriteLog(LogLevels.Error, "Error parsing '" + key + "=" + str + ". Expected 2 numbers.");
             return null;
          }
 
@@ -138,7 +138,7 @@ namespace BelsaTra.SkinParser {
          List<int> numbers = ParsingUtils.GetNumbers(str, ',');
          // Exactly four numbers are required, taken as x, y, width and height.
          if (numbers == null || numbers.Count != 4) {
-            Logger.Instance().WriteLog(LogLevels.logERROR, "Error parsing '" + key + "=" + str + ". Expected 4 numbers.");
+            Logger.Instance().WriteLog(LogLevels.Error, "Error parsing '" + key + "=" + str + ". Expected 4 numbers.");
             return null;
          }
 
@@ -177,7 +177,7 @@ namespace BelsaTra.SkinParser {
          // At least three parts are required. Every part is returned, including any beyond the
          // third.
          if (strs == null || strs.Count < 3) {
-            Logger.Instance().WriteLog(LogLevels.logERROR, "Error parsing '" + key + "=" + str + ". Expected 3 numbers.");
+            Logger.Instance().WriteLog(LogLevels.Error, "Error parsing '" + key + "=" + str + ". Expected 3 numbers.");
             return null;
          }
 

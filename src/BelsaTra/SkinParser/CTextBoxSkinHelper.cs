@@ -125,7 +125,7 @@ namespace BelsaTra.SkinParser
             catch (Exception e)
             {
                 string strErrMsg = "Failed skinning the TextBox " + m_sectionName + ". Error: " + e.Message;
-                Logger.Instance().WriteLog(LogLevels.logERROR, strErrMsg);
+                Logger.Instance().WriteLog(LogLevels.Error, strErrMsg);
                 MessageBox.Show(strErrMsg, "WPF");
                 return false;
             }

@@ -73,7 +73,7 @@ namespace BelsaTra.SkinParser {
 
             // A scroll viewer that could not be skinned is only logged. The list is still skinned.
             if (!m_scrollHelper.SkinScrollViewer()) {
-               Logger.Instance().WriteLog(LogLevels.logWARNING, m_sectionName + " will not have skinned ScrollViewer.");
+               Logger.Instance().WriteLog(LogLevels.Warning, m_sectionName + " will not have skinned ScrollViewer.");
             }
 
             string strKey = m_mb.GetText("bitmap_bg");
@@ -155,7 +155,7 @@ namespace BelsaTra.SkinParser {
          }
          catch (Exception exc) {
             string errMsg = "Failed skinning the ListBox or Tree " + m_sectionName + ". Error: " + exc.Message;
-            Logger.Instance().WriteLog(LogLevels.logERROR, errMsg);
+            Logger.Instance().WriteLog(LogLevels.Error, errMsg);
             MessageBox.Show(errMsg, "WPF");
             return false;
          }

@@ -276,7 +276,7 @@ namespace BelsaTra.SkinParser
             catch (Exception ex)
             {
                 string message = "Failed skinning the TextBlock " + this.m_sectionName + ". Error: " + ex.Message;
-                Logger.Instance().WriteLog(LogLevels.logERROR, message);
+                Logger.Instance().WriteLog(LogLevels.Error, message);
                 // Failures are reported to the user as well as logged, and false is returned
                 // instead of the exception being rethrown.
                 MessageBox.Show(message, "WPF");

@@ -31,7 +31,7 @@ namespace BelsaTra.SkinParser
             // through GetSection on that instance.
             if (!m_sdfStyles.SetSdf(pathStyles_s3))
             {
-                Logger.Instance().WriteLog(LogLevels.logERROR, "Error parsing " + pathStyles_s3);
+                Logger.Instance().WriteLog(LogLevels.Error, "Error parsing " + pathStyles_s3);
             }
         }
 
@@ -102,7 +102,7 @@ namespace BelsaTra.SkinParser
 
                     if (m_mapColorDefs.ContainsKey(colorName))
                     {
-                        Logger.Instance().WriteLog(LogLevels.logDEBUG, "Color def " + colorName + " already exists. Skipped.");
+                        Logger.Instance().WriteLog(LogLevels.Debug, "Color def " + colorName + " already exists. Skipped.");
                         continue;
                     }
 
@@ -111,7 +111,7 @@ namespace BelsaTra.SkinParser
                     // green and blue.
                     if (nums == null || nums.Count != 0x03 || nums.Exists(n => n < 0 || n > 0xFF))
                     {
-                        Logger.Instance().WriteLog(LogLevels.logDEBUG, "The color components for " + colorName + " are not correct");
+                        Logger.Instance().WriteLog(LogLevels.Debug, "The color components for " + colorName + " are not correct");
                         continue;
                     }
 
@@ -163,7 +163,7 @@ namespace BelsaTra.SkinParser
                 // is.
                 if (!mapStyleSection.TryGetValue(key.ToLower(), out strColorDef))
                 {
-                    Logger.Instance().WriteLog(LogLevels.logWARNING, "Style section '" + section + "' doesn't contain color '" + key + "'.");
+                    Logger.Instance().WriteLog(LogLevels.Warning, "Style section '" + section + "' doesn't contain color '" + key + "'.");
                     return null;
                 }
             }

@@ -53,11 +53,11 @@ namespace BelsaTra.SkinParser {
       /// <returns>
       /// name of image of thumb
       /// </returns>
-      public string GetThumbImage(bool bVerical, eDirections direction, eButtonStates state)
+      public string GetThumbImage(bool bVertical, eDirections direction, eButtonStates state)
       {
          // eCenter omits the direction. For base "results_list", vertical and eUp, the key is
          // "results_listveUpthumb_" plus the state name.
-         return m_strBaseName + (bVerical ? "v" : "h") + (direction != eDirections.eCenter ? direction.ToString() : "") + "thumb_" + state.ToString();
+         return m_strBaseName + (bVertical ? "v" : "h") + (direction != eDirections.eCenter ? direction.ToString() : "") + "thumb_" + state.ToString();
       }
 
       public string GetScrollButtonStyle(eDirections direction)

@@ -75,7 +75,7 @@ namespace BelsaTra.SkinParser {
             if (reader != null) {
                reader.Close();
             }
-            Logger.Instance().WriteLog(LogLevels.logERROR, e.Message);
+            Logger.Instance().WriteLog(LogLevels.Error, e.Message);
             return false;
          }
 
@@ -93,7 +93,7 @@ namespace BelsaTra.SkinParser {
 
          // An empty section adds nothing. If the section already exists, it is left untouched.
          if (lines.Count == 0) {
-            Logger.Instance().WriteLog(LogLevels.logWARNING, "Empty section. " + sectionName);
+            Logger.Instance().WriteLog(LogLevels.Warning, "Empty section. " + sectionName);
             return;
          }
 
@@ -104,7 +104,7 @@ namespace BelsaTra.SkinParser {
          // expected.
          if (m_mapSections.ContainsKey(sectionName)) {
             if (!bTdf) {
-               Logger.Instance().WriteLog(LogLevels.logWARNING, "Already having section " + sectionName + ". Doing merge between the two.");
+               Logger.Instance().WriteLog(LogLevels.Warning, "Already having section " + sectionName + ". Doing merge between the two.");
             }
 
             if (!m_mapSections.TryGetValue(sectionName, out dict)) {
@@ -124,12 +124,12 @@ namespace BelsaTra.SkinParser {
          foreach (string line in lines) {
             uncommentedLine = ParsingUtils.RemoveComment(line);
             if (uncommentedLine == string.Empty) {
-               Logger.Instance().WriteLog(LogLevels.logWARNING, "comment or empty line. " + sectionName);
+               Logger.Instance().WriteLog(LogLevels.Warning, "comment or empty line. " + sectionName);
                continue;
             }
 
             if (!ParsingUtils.SplitLeftFromRight(uncommentedLine, out left, out right)) {
-               Logger.Instance().WriteLog(LogLevels.logERROR, "There was a warning in section " + sectionName + ". Skipped.");
+               Logger.Instance().WriteLog(LogLevels.Error, "There was a warning in section " + sectionName + ". Skipped.");
                continue;
             }
 
@@ -137,7 +137,7 @@ namespace BelsaTra.SkinParser {
             // Within a section the last value for a key wins.
             if (dict.ContainsKey(left)) {
                if (!bTdf) {
-                  Logger.Instance().WriteLog(LogLevels.logWARNING, "Already had " + uncommentedLine + " in the list. Now it's being overwritten. " + sectionName);
+                  Logger.Instance().WriteLog(LogLevels.Warning, "Already had " + uncommentedLine + " in the list. Now it's being overwritten. " + sectionName);
                }
 
                dict.Remove(left);

@@ -602,7 +602,7 @@ namespace BelsaTra.SkinParser
             // brush.
             if (null == strImage)
             {
-                Logger.Instance().WriteLog(LogLevels.logSERIOUS, "Section " + section + " in sdf " + sdf + " doesn't contain " + partNames.GetImageName(eButtonStates.bstUp));
+                Logger.Instance().WriteLog(LogLevels.Error, "Section " + section + " in sdf " + sdf + " doesn't contain " + partNames.GetImageName(eButtonStates.bstUp));
                 return false;
             }
             BitmapImage image = skin.GetSkinResources().GetImage(CFileLocator.MakeFileLocator(cmp, strImage));

@@ -168,7 +168,7 @@ namespace BelsaTra.SkinParser
             catch (Exception ex)
             {
                 string message = "Failed skinning the Slider " + this.m_sectionName + ". Error: " + ex.Message;
-                Logger.Instance().WriteLog(LogLevels.logERROR, message);
+                Logger.Instance().WriteLog(LogLevels.Error, message);
                 MessageBox.Show(message, "WPF");
                 return false;
             }

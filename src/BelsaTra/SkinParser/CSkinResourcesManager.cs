@@ -64,7 +64,7 @@ namespace BelsaTra.SkinParser
             }
             catch (Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.l7_CriticalError, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
             }
             }
 
@@ -96,7 +96,7 @@ namespace BelsaTra.SkinParser
             }
             catch(Exception e)
             {
-                Logger.Instance().WriteLog(LogLevels.l8_FatalError, locator.m_cmpName + " : " + locator.m_relativePath + " : " + e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, locator.m_cmpName + " : " + locator.m_relativePath + " : " + e.Message);
                 return null;
             }
         }
@@ -168,7 +168,7 @@ namespace BelsaTra.SkinParser
             {
                 if (src != null)
                     src.Close();
-                Logger.Instance().WriteLog(LogLevels.l7_CriticalError, e.Message);
+                Logger.Instance().WriteLog(LogLevels.Error, e.Message);
                 bytes = null;
                 size = 0;
                 return false;
@@ -242,7 +242,7 @@ namespace BelsaTra.SkinParser
             else
                 error = "Skin error: NULL locator";
 
-            Logger.Instance().WriteLog(LogLevels.l7_CriticalError, error);
+            Logger.Instance().WriteLog(LogLevels.Error, error);
             MessageBox.Show(error, "Tormera WPF Skin");
         }
     }

@@ -146,7 +146,7 @@ namespace BelsaTra.SkinParser
             string strButtonImageUpFile = bld.GetText(partNames.GetImageName(eButtonStates.bstUp));
             if( strButtonImageUpFile == null )
             {
-                Logger.Instance().WriteLog( LogLevels.logINFO, "Section "+section+" in sdf "+sdf+" doesn't contain "+partNames.GetImageName(eButtonStates.bstUp) );
+                Logger.Instance().WriteLog( LogLevels.Info, "Section "+section+" in sdf "+sdf+" doesn't contain "+partNames.GetImageName(eButtonStates.bstUp) );
                 return false;
             }
             BitmapImage bg_up = skin.GetSkinResources().GetImage(CFileLocator.MakeFileLocator(cmp, strButtonImageUpFile));

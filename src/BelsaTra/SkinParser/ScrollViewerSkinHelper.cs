@@ -51,14 +51,14 @@ namespace BelsaTra.SkinParser
         // itself before any early return.
         if (!SkinHorizontalScrollBar(out sizeHorzButton, out hMarginWidth))
         {
-          Logger.Instance().WriteLog(LogLevels.logWARN, m_sectionName +
+          Logger.Instance().WriteLog(LogLevels.Warning, m_sectionName +
                                                       " will not have horizontal scrollbar.");
         }
 
         // skin vertical scroll bar, if not there will have horizontal scroll bar
         if (!SkinVerticalScrollBar(out sizeVertButton, out vMarginHeight))
         {
-          Logger.Instance().WriteLog(LogLevels.logWARN, m_sectionName +
+          Logger.Instance().WriteLog(LogLevels.Warning, m_sectionName +
                                                       " will not have vertical scrollbar.");
         }
 
@@ -92,7 +92,7 @@ namespace BelsaTra.SkinParser
       catch (Exception e)
       {
         string error = "Failed skinning the ScrollViewer " + m_sectionName + ". Error: " + e.Message;
-        Logger.Instance().WriteLog(LogLevels.logERROR, error);
+        Logger.Instance().WriteLog(LogLevels.Error, error);
         // Every failure shows a modal message box on top of the log entry, so this method must run
         // on the UI thread.
         MessageBox.Show(error, "WPF");
